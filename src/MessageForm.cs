@@ -300,7 +300,7 @@ namespace Bralerio.Windows.Forms.InfragisticsExtended
 			SetMessageIconFormat();
 
 			//give the focus to the correct button
-			this.focusButton.Focus();
+			this.focusButton.Select();
 
 			//play the system sound
 			Bralerio.Shared.VisualBasic.CommonLib.Beep();
