@@ -312,11 +312,10 @@ namespace Bralerio.Windows.Forms.InfragisticsExtended
 		/// </summary>
 		private void SetMessageIconFormat()
 		{
-			System.Windows.Forms.MessageBoxIcon icon = this.messageIcon;
 			// MessageBoxIcon.Information, Warning, Error and Stop share values with Asterisk,
 			// Exclamation and Hand, so they land in these cases too. The image indexes depend on
 			// the order of the images stored in the resource stream.
-			switch(icon) 
+			switch(this.messageIcon) 
 			{
 				case System.Windows.Forms.MessageBoxIcon.None:
 					pnlIcon.Visible = false;
@@ -416,10 +415,9 @@ namespace Bralerio.Windows.Forms.InfragisticsExtended
 		private void SetMessageTextFormSize()
 		{
 			//assign text of label + '\n's entered
-			string text = this.messageText;
 			// Splitting on '\n' alone means "\r\n" line breaks also count once per line. A null
 			// message text throws here, so callers pass at least an empty string.
-			string[] arrLines = text.Split('\n');
+			string[] arrLines = this.messageText.Split('\n');
 			int length = arrLines.Length;
 
 			//format the size of the message
